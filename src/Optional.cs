@@ -92,8 +92,8 @@ namespace CALTAVIA.Common
         /// <param name="obj">Object.</param>
         public override bool Equals (object obj)
         {
-            // An empty Optional equals null, but never equals another empty Optional.
-            if (!HasValue && obj.IsNull()) {
+            // An empty Optional equals null and any other empty Optional.
+            if (!HasValue && (obj.IsNull() || obj is Optional<T> && !((Optional<T>)obj).HasValue)) {
                     return true;
             }
             if (obj is T) {

@@ -107,6 +107,16 @@ namespace CALTAVIA.Common.Stream
         }
         #endregion
 
+        #region Concat
+        /// <summary>
+        /// 连接流: all of this stream, then all of other.
+        /// </summary>
+        public Stream<T> Concat (Stream<T> other)
+        {
+            return new StreamForConcat<T> (this, other);
+        }
+        #endregion
+
         #region collect
         /// <summary>
         /// 获取长度
@@ -286,6 +296,30 @@ namespace CALTAVIA.Common.Stream
         }
         #endregion
     }
+
+    #region Streams
+    /// <summary>
+    /// Extension methods that start a stream from a collection.
+    /// </summary>
+    public static class Streams
+    {
+        /// <summary>
+        /// 创建流; a null source streams as empty.
+        /// </summary>
+        public static Stream<T> Stream<T> (this IEnumerable<T> enumerable)
+        {
+            return new EnumerableStream<T> (enumerable);
+        }
+
+        /// <summary>
+        /// 倒序流: the list is read from its last item to its first.
+        /// </summary>
+        public static Stream<T> ReversalStream<T> (this IList<T> list)
+        {
+            return new ListReversalStream<T> (list);
+        }
+    }
+    #endregion
 
     #region EnumerableStream
     class EnumerableStream<T> : Stream<T> {
