@@ -109,7 +109,7 @@ namespace CALTAVIA.Common.Stream
 
         #region Concat
         /// <summary>
-        /// 连接流: all of this stream, then all of other.
+        /// All of this stream, then all of other.
         /// </summary>
         public Stream<T> Concat (Stream<T> other)
         {
@@ -304,7 +304,7 @@ namespace CALTAVIA.Common.Stream
     public static class Streams
     {
         /// <summary>
-        /// 创建流; a null source streams as empty.
+        /// A null source streams as empty.
         /// </summary>
         public static Stream<T> Stream<T> (this IEnumerable<T> enumerable)
         {
@@ -312,7 +312,7 @@ namespace CALTAVIA.Common.Stream
         }
 
         /// <summary>
-        /// 倒序流: the list is read from its last item to its first.
+        /// The list is read from its last item to its first.
         /// </summary>
         public static Stream<T> ReversalStream<T> (this IList<T> list)
         {
