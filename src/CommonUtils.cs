@@ -1,4 +1,3 @@
-
 namespace CALTAVIA.Common
 {
     /// <summary>
