@@ -46,20 +46,20 @@ namespace CALTAVIA.Common.Stream {
             }
         }
         #endregion
-        #region GroupingCollctor
-        class GroupingCollctor<T, TKey> : CollectorWithParam<T, IDictionary<TKey, IList<T>>, IDictionary<TKey, IList<T>>, Func<T, TKey>> {
-            private static GroupingCollctor<T, TKey> ins;
+        #region GroupingCollector
+        class GroupingCollector<T, TKey> : CollectorWithParam<T, IDictionary<TKey, IList<T>>, IDictionary<TKey, IList<T>>, Func<T, TKey>> {
+            private static GroupingCollector<T, TKey> ins;
 
-            public static GroupingCollctor<T, TKey> Ins {
+            public static GroupingCollector<T, TKey> Ins {
                 get {
                     if (ins.IsNull()) {
-                        ins = new GroupingCollctor<T, TKey> ();
+                        ins = new GroupingCollector<T, TKey> ();
                     }
                     return ins;
                 }
             }
 
-            private GroupingCollctor() {
+            private GroupingCollector() {
             }
             #region CollectorWithParam implementation
             public IDictionary<TKey, IList<T>> Accumulate (IDictionary<TKey, IList<T>> container, T item, Func<T, TKey> classifier)

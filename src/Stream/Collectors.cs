@@ -74,7 +74,7 @@ namespace CALTAVIA.Common.Stream
         /// <returns>The by.</returns>
         public static CollectorWithParam<T, IDictionary<TKey, IList<T>>, IDictionary<TKey, IList<T>>, 
             Func<T, TKey>> GroupBy<T, TKey>() {
-            return GroupingCollctor<T, TKey>.Ins;
+            return GroupingCollector<T, TKey>.Ins;
         }
     }
     
