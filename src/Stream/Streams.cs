@@ -131,7 +131,7 @@ namespace CALTAVIA.Common.Stream
                 }
             }         
             // The count is an int and would overflow past int.MaxValue. CountLong avoids that.
-            return (int) len;
+            return len;
         }
 
         /// <summary>
@@ -166,8 +166,7 @@ namespace CALTAVIA.Common.Stream
         public bool MatchAll (Func<T, bool> func) {
             using (var enumerator = GetEnumerator ()) {
                 while (enumerator.MoveNext()) {
-                    var r = func.Invoke (enumerator.Current);
-                    if (!r) {
+                    if (!func.Invoke (enumerator.Current)) {
                         return false;
                     }
                 }
@@ -181,8 +180,7 @@ namespace CALTAVIA.Common.Stream
         public bool MatchAny (Func<T, bool> func) {
             using (var enumerator = GetEnumerator ()) {
                 while (enumerator.MoveNext()) {
-                    var r = func.Invoke (enumerator.Current);
-                    if (r) {
+                    if (func.Invoke (enumerator.Current)) {
                         return true;
                     }
                 }
@@ -196,8 +194,7 @@ namespace CALTAVIA.Common.Stream
         public bool MatchNone (Func<T, bool> func) {
             using (var enumerator = GetEnumerator ()) {
                 while (enumerator.MoveNext()) {
-                    var r = func.Invoke (enumerator.Current);
-                    if (r) {
+                    if (func.Invoke (enumerator.Current)) {
                         return false;
                     }
                 }
@@ -494,8 +491,7 @@ namespace CALTAVIA.Common.Stream
         {
             foreach (var i in mSourceStream) {
                 // Each inner stream is read to the end before the next source item is mapped.
-                var ns = mMapper (i);
-                foreach (var ii in ns) {
+                foreach (var ii in mMapper (i)) {
                     yield return ii;
                 }
             }
