@@ -438,11 +438,11 @@ namespace CALTAVIA.Common.Stream
 
         public override IEnumerator<T> GetEnumerator ()
         {
-            long tmp = 0;
+            long count = 0;
             foreach (var i in mSource) {
                 // The counter is incremented before the comparison. With a skip of 2, the third
                 // item is the first one yielded.
-                if (++tmp > mSkip) {
+                if (++count > mSkip) {
                     yield return i;
                 }
             }
@@ -540,7 +540,7 @@ namespace CALTAVIA.Common.Stream
 
         public override IEnumerator<T> GetEnumerator ()
         {
-            long tmp = 0;
+            long count = 0;
             // This early exit is needed. Without it the first item would be yielded before the
             // counter check, so a limit of 0 would still give one item.
             if (mLimit == 0) yield break;
@@ -548,7 +548,7 @@ namespace CALTAVIA.Common.Stream
 				yield return i;
                 // The check comes after the yield, so the source is not pulled again once the
                 // limit is reached.
-                if(++tmp == mLimit) break;
+                if(++count == mLimit) break;
 			}
         }
         #endregion
