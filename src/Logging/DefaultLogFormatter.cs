@@ -3,10 +3,10 @@ using System.Text;
 
 namespace CALTAVIA.Common.Logging{
 	public class DefaultLogFormatter : LogFormatter{
-		private static readonly string STR_1 = "[";
-		private static readonly string STR_2 = "]@";
-		private static readonly string STR_3 = "-> ";
-		private static readonly string STR_4 = "null";
+		private static readonly string LEVEL_START = "[";
+		private static readonly string LEVEL_END = "]@";
+		private static readonly string NAME_END = "-> ";
+		private static readonly string NULL_TEXT = "null";
 
 		public string Format(string name, LogLevel level, DateTime datetime, object message, object[] args){
 			if(message is Exception){
@@ -14,13 +14,13 @@ namespace CALTAVIA.Common.Logging{
 			}
 
 			StringBuilder builder = new StringBuilder();
-			builder.Append(STR_1);
+			builder.Append(LEVEL_START);
 			builder.Append(level.GetShortName());
-			builder.Append(STR_2);
+			builder.Append(LEVEL_END);
 			builder.Append(name);
-			builder.Append(STR_3);
+			builder.Append(NAME_END);
 			// A null message prints as the literal text "null".
-			var msg = message.IsNull()? STR_4 : message is string? (string)message : message.ToString();
+			var msg = message.IsNull()? NULL_TEXT : message is string? (string)message : message.ToString();
 			// Placeholders are expanded only when arguments were given, so a message without
 			// arguments is left as written.
 			if(args.IsNotBlank()){
